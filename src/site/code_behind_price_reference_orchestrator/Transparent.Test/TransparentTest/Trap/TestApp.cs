@@ -45,7 +45,9 @@ namespace Transparent.Test.Orchestration
 
             File.WriteAllText(filename, sb.ToString());
 
-            Process.Start(filename);
+            ProcessStartInfo viewer = new ProcessStartInfo(filename);
+            viewer.UseShellExecute = true;
+            Process.Start(viewer);
 
             Type trapper = spec.Context.Descriptor.Type;
 
@@ -136,7 +138,9 @@ namespace Transparent.Test.Orchestration
 
             transformer.Logger.Append(sb.ToString());
 
-            Process.Start(FileProcessor.SaveLogAsXml(transformer));
+            ProcessStartInfo viewer = new ProcessStartInfo(FileProcessor.SaveLogAsXml(transformer));
+            viewer.UseShellExecute = true;
+            Process.Start(viewer);
         }
 
         [STAThread]
