@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Collections;
 using System.Reflection;
+using System.Diagnostics;
 
 using Transparent;
 using Transparent.Orchestration;
