@@ -12,7 +12,7 @@ namespace Transparent.Test.Controller
 		private Processor _processor;
 
 		private string _p1 = null;
-		private string _p2 = null;
+		private string _text = null;
 		private string _p3 = null;
 
 		public MappingTestClass()
@@ -27,14 +27,14 @@ namespace Transparent.Test.Controller
 		public override string ToString()
 		{
 			string p1 = null;
-			string p2 = null;
+			string text = null;
 			string p3 = null;
 
 			p1 = (this._p1 == null ? "EMPTY" : _p1);
-			p2 = (this._p2 == null ? "EMPTY" : _p2);
+			text = (this._text == null ? "EMPTY" : _text);
 			p3 = (this._p3 == null ? "EMPTY" : _p3);
 
-			return string.Format("{0} {1} {2}", p1, p2, p3);
+			return string.Format("{0} {1} {2}", p1, text, p3);
 		}
 
 		#region .. CustomerModel Properties
@@ -47,8 +47,8 @@ namespace Transparent.Test.Controller
 		}
 		public string Text
 		{
-			get { return _p2; }
-			set { _p2 = value; }
+			get { return _text; }
+			set { _text = value; }
 		}
 		public string P3
 		{
