@@ -90,8 +90,8 @@ namespace Transparent.Test.Orchestration
 			}
 		}
 
-		public static void MyMethod<EventArgs>(
-			object sender, EventArgs e)
+		public static void MyMethod<TEventArgs>(
+			object sender, TEventArgs e)
 		{
 			message.AppendFormat("<message>Press any key to continue.  Wait For it...</message>");
 		}
@@ -150,7 +150,7 @@ namespace Transparent.Test.Orchestration
 					_currentSenderList.Add("Item_01", sender);
 
 					TestExploder(
-						((System.IO.FileStream)sender).GetType().GetMembers());
+						sender.GetType().GetMembers());
 				}
 
 				if(sender is MemberInfo)
@@ -265,37 +265,37 @@ namespace Transparent.Test.Orchestration
 
 			sb.AppendFormat("<Activity><Initial ticks='{2}'><Item id='o1'>{0}</Item><Item id='o2'>{1}</Item></Initial>", m.ToString(), c.ToString(), t1.ToString());
 
-			object obV = m.GetType().InvokeMember(
+			m.GetType().InvokeMember(
 				"Name",
 				BindingFlags.SetProperty | 
 				BindingFlags.Instance    |
 				BindingFlags.Public, null, c, new object[]{m.Name});
 
-			obV = m.GetType().InvokeMember(
+			m.GetType().InvokeMember(
 				"Age",
 				BindingFlags.SetProperty | 
 				BindingFlags.Instance    |
 				BindingFlags.Public, null, c, new object[]{m.Age});
 
-			obV = m.GetType().InvokeMember(
+			m.GetType().InvokeMember(
 				"DOB",
 				BindingFlags.SetProperty | 
 				BindingFlags.Instance    |
 				BindingFlags.Public, null, c, new object[]{m.DOB});
 
-			obV = m.GetType().InvokeMember(
+			m.GetType().InvokeMember(
 				"CustomerType",
 				BindingFlags.SetProperty | 
 				BindingFlags.Instance    |
 				BindingFlags.Public, null, c, new object[]{m.CustomerType});
 
-			obV = m.GetType().InvokeMember(
+			m.GetType().InvokeMember(
 				"SpendingLimit",
 				BindingFlags.SetProperty | 
 				BindingFlags.Instance    |
 				BindingFlags.Public, null, c, new object[]{m.SpendingLimit});
 
-			obV = m.GetType().InvokeMember(
+			m.GetType().InvokeMember(
 				"Description",
 				BindingFlags.SetProperty | 
 				BindingFlags.Instance    |

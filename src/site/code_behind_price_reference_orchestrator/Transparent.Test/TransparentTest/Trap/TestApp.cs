@@ -151,7 +151,7 @@ namespace Transparent.Test.Orchestration
             TestMapping();
         }
 
-        public static void MyMethod<EventArgs>(object sender, EventArgs e)
+        public static void MyMethod<TEventArgs>(object sender, TEventArgs e)
         {
             Console.WriteLine("Press any key to continue.  Wait For it...");
             Console.ReadKey();
@@ -243,8 +243,8 @@ namespace Transparent.Test.Orchestration
             _processor = new Processor(this, new StringBuilder(), false, TraceLevel.Off);
         }
 
-        public new StringBuilder Logger { get { return _processor.Logger; } set { _processor.Logger = value; } }
-        public new string Log { get { return _processor.Log; } }
-        public new TraceLevel TraceLevel { get { return _processor.TraceLevel; } set { _processor.TraceLevel = value; } }
+        public StringBuilder Logger { get { return _processor.Logger; } set { _processor.Logger = value; } }
+        public string Log { get { return _processor.Log; } }
+        public TraceLevel TraceLevel { get { return _processor.TraceLevel; } set { _processor.TraceLevel = value; } }
     }
 }
