@@ -20,7 +20,7 @@ namespace Transparent.Test.Orchestration
 		public static StringBuilder message = new StringBuilder();
 
 		public delegate void MyProcessLauncher();
-		public delegate void MyProcessLauncher2(IList list);
+		public delegate void MyListProcessLauncher(IList list);
 
 		public static Hashtable _currentSenderList = null;
 
@@ -246,7 +246,7 @@ namespace Transparent.Test.Orchestration
 			message.Append(sb.ToString());
 		}
 
-		public static void TestReflectionObjectCopy_02()
+		public static void TestReflectionObjectCopy_BindingFlags()
 		{
 			long t1 = DateTime.Now.Ticks;
 
@@ -311,7 +311,7 @@ namespace Transparent.Test.Orchestration
 
 		}
 
-		public static void TestReflectionObjectCopy_01()
+		public static void TestReflectionObjectCopy()
 		{
 			long t1 = DateTime.Now.Ticks;
 
@@ -462,15 +462,15 @@ namespace Transparent.Test.Orchestration
 			message.AppendFormat("</ManualObjectCopy>");
 
 			message.AppendFormat("<ReflectionObjectCopy>");
-			Execute(new MyProcessLauncher(TestReflectionObjectCopy_01));
+			Execute(new MyProcessLauncher(TestReflectionObjectCopy));
 			message.AppendFormat("</ReflectionObjectCopy>");
 
 			message.AppendFormat("<ReflectionObjectCopy_BindingFlags>");
-			Execute(new MyProcessLauncher(TestReflectionObjectCopy_02));
+			Execute(new MyProcessLauncher(TestReflectionObjectCopy_BindingFlags));
 			message.AppendFormat("</ReflectionObjectCopy_BindingFlags>");
 
 			message.AppendFormat("<TestExploder>");
-			Execute(new MyProcessLauncher2(TestExploder), Assembly.GetExecutingAssembly().GetReferencedAssemblies());
+			Execute(new MyListProcessLauncher(TestExploder), Assembly.GetExecutingAssembly().GetReferencedAssemblies());
 			message.AppendFormat("</TestExploder>");
 
 			message.AppendFormat("</OrchestrationTest>");
@@ -489,7 +489,7 @@ namespace Transparent.Test.Orchestration
 			proc.Invoke();
 		}
 
-		public static void Execute(MyProcessLauncher2 proc, IList list)
+		public static void Execute(MyListProcessLauncher proc, IList list)
 		{
 			proc.Invoke(list);
 		}
